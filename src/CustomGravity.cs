@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CustomGravity : MonoBehaviour
+{
+    public Animator anim;
+}
