@@ -47,7 +47,7 @@ public class Placer_At_point_Script : MonoBehaviour
             counter -= .1f;
 
             // Counter 1 gives opaque white; lower values blend toward transparent black.
-            Fade_Image.color = Color.Lerp(new Color(0f, 0f, 0f, 0f), Color.white, counter);
+            Fade_Image.color = Color.Lerp(Color.clear, Color.white, counter);
             if (counter < .17f)
             {
                 fade_In = false;

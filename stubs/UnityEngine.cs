@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public record struct Color(float r, float g, float b, float a)
     {
-        public static Color white => new(1, 1, 1, 1);
+        public static readonly Color white = new(1, 1, 1, 1), clear = new(0, 0, 0, 0);
 
         public static Color Lerp(Color a, Color b, float t) =>
             new(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
